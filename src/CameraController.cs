@@ -19,6 +19,7 @@ public class CameraController : GameElements {
     }
 
     public void setMinimapTarget() {
+        game.model.general.minimap.Target = game.model.general.player_vehicles[game.model.general.selected_vehicle];
     }
 
     /// <summary>
