@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -33,7 +32,8 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Runs one command; one that acts then ends its frame, so that a scene load it caused takes place.
+	/// Runs one command; one that acts (the cases that break) then ends its frame, so that a scene
+	/// load it caused takes place; wait runs its own frames, and show and get only read.
 	/// </summary>
 	public static void Run(string line)
 	{
@@ -43,7 +43,7 @@ public static class Program
 			switch (words.FirstOrDefault())
 			{
 				case null:
-					break;
+					return;
 				case "click":
 					Click(words[1], words.Skip(2).ToArray());
 					break;
@@ -57,7 +57,7 @@ public static class Program
 					Send(words[1], "OnTriggerExit", PlayerCollider());
 					break;
 				case "hit":
-					Send(words[1], "OnCollisionEnter", new Collision(Live().FirstOrDefault(o => o.tag == words[2]) ?? throw new ArgumentException("no live object tagged " + words[2])));
+					Send(words[1], "OnCollisionEnter", new Collision(Engine.Live.FirstOrDefault(o => o.tag == words[2]) ?? throw new ArgumentException("no live object tagged " + words[2])));
 					break;
 				case "drag":
 					Wheel().OnDrag(new PointerEventData { delta = new Vector2(Number(words[1]), 0) });
@@ -73,20 +73,17 @@ public static class Program
 					{
 						Engine.Frame(FrameSeconds);
 					}
-					break;
+					return;
 				case "show":
 					Show();
-					break;
+					return;
 				case "get":
 					Console.WriteLine(words[1] + " = " + (Get(words[1]) ?? "null"));
-					break;
+					return;
 				default:
 					throw new ArgumentException("unknown command " + words[0]);
 			}
-			if (words.Length > 0 && words[0] != "wait" && words[0] != "show" && words[0] != "get")
-			{
-				Engine.Frame(0);
-			}
+			Engine.Frame(0);
 		}
 		catch (Exception e)
 		{
@@ -95,14 +92,9 @@ public static class Program
 		}
 	}
 
-	static IEnumerable<GameObject> Live()
-	{
-		return Engine.Objects.Where(o => o.activeInHierarchy);
-	}
-
 	static Component Component(string type)
 	{
-		return Live().SelectMany(o => o.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == type)
+		return Engine.Live.SelectMany(o => o.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == type)
 			?? throw new ArgumentException("no live " + type);
 	}
 
@@ -113,7 +105,7 @@ public static class Program
 
 	static Collider PlayerCollider()
 	{
-		return Live().Where(o => o.tag == "Player").Select(o => o.GetComponent<Collider>()).FirstOrDefault(c => c != null)
+		return Engine.Live.Where(o => o.tag == "Player").Select(o => o.GetComponent<Collider>()).FirstOrDefault(c => c != null)
 			?? throw new ArgumentException("no live player car");
 	}
 
@@ -170,7 +162,7 @@ public static class Program
 	static void Show()
 	{
 		Console.WriteLine("scene " + Engine.SceneName + ", time scale " + Time.timeScale);
-		foreach (GameObject o in Live())
+		foreach (GameObject o in Engine.Live)
 		{
 			Text text = o.GetComponent<Text>();
 			Console.WriteLine("  " + o.name + (text != null ? ": " + text.text : ""));

@@ -19,10 +19,8 @@ namespace UnityEngine
 
 		public static string SceneName { get; private set; }
 
-		/// <summary>The objects of the loaded scene, in the order they were made.</summary>
-		public static IReadOnlyList<GameObject> Objects => objects;
-
-		internal static IEnumerable<GameObject> Live => objects.Where(o => o.activeInHierarchy);
+		/// <summary>The active objects of the loaded scene, in the order they were made.</summary>
+		public static IEnumerable<GameObject> Live => objects.Where(o => o.activeInHierarchy);
 
 		public static void Register(string scene, Action builder) => builders[scene] = builder;
 
