@@ -85,6 +85,7 @@ public class LevelSelection : MonoBehaviour
 	{
 		currentLevel = PlayerPrefs.GetInt("Level");
 		lockedLevels(currentLevel);
+		isFirstTime = false;
 		makeLevelSelected(currentLevel);
 		ShowLevelSelectedSprite(currentLevel);
 	}
@@ -145,11 +146,10 @@ public class LevelSelection : MonoBehaviour
 	{
 		if(level_no<=PlayerPrefs.GetInt("Level"))
 		{
-			// The first call, from Start, only highlights; later calls from button presses also
-			// play the click and load the level.
+			// A call from SetTheLastUnlockedLevel only highlights; later calls from button presses
+			// also play the click and load the level, through Select.
 			if(isFirstTime)
 			{
-				ad.PlayOneShot(btnclick);
 				ShowLevelSelectedSprite(level_no);
 				index = level_no;
 				Select();

@@ -147,6 +147,12 @@ public class LevelSelectionTests : SceneTest
 		Run("click LevelSelection.makeLevelSelected 5");
 		Assert.Equal("LevelSelection", Engine.SceneName);
 		Assert.Equal(0, LevelSelection.levelSelected);
+		Selection.index = 5;
+		Run("click LevelSelection.Select");
+		Assert.True(Selection.LevelLocked.activeSelf);
+		Run("click LevelSelection.ChangeEvents Cross");
+		Assert.False(Selection.LevelLocked.activeSelf);
+		Assert.Equal("LevelSelection", Engine.SceneName);
 	}
 
 	[Fact]
