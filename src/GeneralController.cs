@@ -66,7 +66,7 @@ public class GeneralController : GameElements {
 
     }
 
-    void ActivateRewardVideoPAnel() {
+    void ActivateRewardVideoPanel() {
         game.model.general.RewardVideoPanel.SetActive(true);
     }
 
@@ -239,7 +239,7 @@ public class GeneralController : GameElements {
         activatingPanels(4);
         // The time-up panel also opens the reward video offer; StartTimerAgain closes it and
         // resumes play.
-        ActivateRewardVideoPAnel();
+        ActivateRewardVideoPanel();
 
     }
 

@@ -135,7 +135,7 @@ public class SoundController : GameElements
 			game.model.sounds.ButtonSource.volume = PlayerPrefs.GetFloat("SoundVolume");
 			game.model.sounds.OtherSource1.volume = PlayerPrefs.GetFloat("SoundVolume");
 			game.model.sounds.OtherSource2.volume = PlayerPrefs.GetFloat("SoundVolume");
-			CarSaoundsControl(PlayerPrefs.GetFloat("SoundVolume"));
+			CarSoundsControl(PlayerPrefs.GetFloat("SoundVolume"));
 
 		}
 		else
@@ -145,7 +145,7 @@ public class SoundController : GameElements
 			game.model.sounds.ButtonSource.volume = .5f;
 			game.model.sounds.OtherSource1.volume = .5f;
 			game.model.sounds.OtherSource2.volume = .5f;
-			CarSaoundsControl(.5f);
+			CarSoundsControl(.5f);
 		}
 		
 	}
@@ -172,7 +172,7 @@ public class SoundController : GameElements
 	/// Engine volumes get half the slider value and skid and offroad maximums the full value, e.g.
 	/// 0.8 gives idle 0.4 and skid 0.8.
 	/// </summary>
-	public void CarSaoundsControl(float _val)
+	public void CarSoundsControl(float _val)
 	{
 		
 		// Vehicle 0 keeps its VehicleAudio on its first child; every other vehicle carries it on
