@@ -53,7 +53,6 @@ public class GeneralController : GameElements {
         game.model.general.objText.text = game.model.general.objectives[game.model.general.selected_level];
 
         PlayerPrefs.SetInt("FirstCycle", 1);
-        PlayerPrefs.SetInt("FirstCycle", 1);
         game.controller.sound.ObjectiveMenu();
         // thingsToActivateInStart needs an entry for each level index, but a null entry is
         // allowed.
@@ -182,11 +181,9 @@ public class GeneralController : GameElements {
             game.controller.camera.changeCameraAngle();
             game.controller.camera.changeCameraAngle();
             activatingPanels(6);
-            int currentmedal = game.model.general.timer.currentMedals;
+            SetMedals(game.model.general.selected_level, game.model.general.timer.currentMedals);
             // The time is floored to whole seconds, so for example 83.9 is stored as 83.
-            int currenttime = Mathf.FloorToInt(game.model.general.timer.TimeConsumeInLevel);
-            SetMedals(game.model.general.selected_level, currentmedal);
-            SetBestTime(game.model.general.selected_level, currenttime);
+            SetBestTime(game.model.general.selected_level, Mathf.FloorToInt(game.model.general.timer.TimeConsumeInLevel));
             game.model.general.timer.isComplete = false;
 
             if (game.model.level.isLevelEndTime) {
