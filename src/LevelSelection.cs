@@ -54,9 +54,8 @@ public class LevelSelection : MonoBehaviour
 		{
 			// Best time is stored in whole seconds, e.g. 135 shows as 02:15.
 			int minutes = Mathf.FloorToInt(PlayerPrefs.GetInt ("Time"+i) / 60F);
-			int seconds = Mathf.FloorToInt(PlayerPrefs.GetInt ("Time"+i) - minutes * 60);
-			string niceTime = string.Format("{00:00}:{01:00}", minutes,seconds);
-			timmer[i].text = niceTime.ToString();
+			int seconds = PlayerPrefs.GetInt ("Time"+i) - minutes * 60;
+			timmer[i].text = string.Format("{0:00}:{1:00}", minutes,seconds);
 		}
 
 	}
